@@ -1,8 +1,5 @@
 #!/usr/bin/env bash
-# Builds the library and serves example/ in Mono's ASP.NET: fastcgi-mono-server4 behind nginx, on 127.0.0.1.
-#   bash host.sh start   build, then serve the example at http://127.0.0.1:$PORT/Default.aspx
-#   bash host.sh stop    stop both servers
-#   bash host.sh test    build, serve the example and tests/pages, run the tests, stop whatever their result
+# Builds the library and serves example/ under Mono: fastcgi-mono-server4 behind nginx (see README).
 set -eu
 ROOT=$(cd "$(dirname "$0")" && pwd)
 RUN=$ROOT/.run

@@ -114,12 +114,12 @@ namespace Quasatec.OrderedImageLoading.Controls
 
         public void RegisterOrderedImage(OrderedImage image)
         {
-            // The real URL is resolved against this control before the image is switched to the
+            // The real URL is resolved against the image's folder before it is switched to the
             // progress icon, so the browser script can load it later.
             OrderedImageInfo oii =
                 new OrderedImageInfo()
                 {
-                    ClientID = image.ClientID, ImageUrl = ResolveClientUrl(image.ImageUrl), 
+                    ClientID = image.ClientID, ImageUrl = image.ResolveClientUrl(image.ImageUrl), 
                     LoadingOrder = image.LoadingOrder,
                     Width = image.Width, Height = image.Height
                 };

@@ -13,7 +13,7 @@ namespace Quasatec.OrderedImageLoading.Controls
     public class OrderedImage : Image
     {
         /// <summary>
-        /// Registration happens at Init, so the ImageLoadingManager's own OnInit must already have
+        /// The manager is looked up at Init, so the ImageLoadingManager's own OnInit must already have
         /// run, or GetCurrent throws.
         /// </summary>
         protected override void OnInit(EventArgs e)
@@ -21,9 +21,9 @@ namespace Quasatec.OrderedImageLoading.Controls
             base.OnInit(e);
 
             ImageLoadingManager iLoadingManager = ImageLoadingManager.GetCurrent(this.Page);
-            // The URL, order and size are copied now, so changes made to this image after Init are
-            // not sent to the browser script.
-            iLoadingManager.RegisterOrderedImage(this);
+            // The URL, order and size are copied after data binding, once the page's state is saved,
+            // so the icon stays out of view state; a hidden or removed image has no PreRender.
+            PreRender += delegate { Page.SaveStateComplete += delegate { iLoadingManager.RegisterOrderedImage(this); }; };
         }
 
         /// <summary>

@@ -24,6 +24,11 @@ test('the example page renders the progress icons and the images ordered by Load
         [3, 'GreenImage', 'images/green.gif', '', ''],
         [4, 'BlueImage', 'images/blue.gif', '90px', ''],
     ]);
+    // Bound in a user control of another folder; the hidden image is left out.
+    const bound = await get('/tests/BoundImages.aspx');
+    assert.match(bound.text, /<img id="ctl03_Image" src="\/tests\/WebResource/);
+    assert.deepStrictEqual(JSON.parse(bound.text.match(/\$create\(\S+, (\{.*\})/)[1]).listOfImages.map(i => [i.LoadingOrder, i.ClientID, i.ImageUrl]),
+        [[2, 'ctl03_Image', 'Controls/bound.gif']]);
 });
 
 test('WebResource.axd serves the icon and ScriptResource.axd jQuery, then the manager script', async () => {

@@ -1,4 +1,3 @@
 <%@ Page Language="C#" %>
-<%@ Register Assembly="Quasatec.OrderedImageLoading.Controls" Namespace="Quasatec.OrderedImageLoading.Controls" TagPrefix="qc" %>
 <qc:ImageLoadingManager ID="ImageLoadingManager1" runat="server" />
 <qc:ImageLoadingManager ID="ImageLoadingManager2" runat="server" />

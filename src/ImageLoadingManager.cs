@@ -168,10 +168,8 @@ namespace Quasatec.OrderedImageLoading.Controls
             ScriptComponentDescriptor scd = 
                 new ScriptComponentDescriptor( "Quasatec.OrderedImageLoading.Controls.ImageLoadingManager" );
 
-            var listOfImagesAsJSONString = GetListOfImagesAsJSONString();
-
             // The ordered list goes to the browser script as its listOfImages property.
-            scd.AddScriptProperty("listOfImages", listOfImagesAsJSONString);
+            scd.AddScriptProperty("listOfImages", GetListOfImagesAsJSONString());
 
             yield return scd;
         }
@@ -181,11 +179,9 @@ namespace Quasatec.OrderedImageLoading.Controls
             var assemblyName = Assembly.GetExecutingAssembly().GetName().Name;
 
             // jQuery is listed first because the manager script is loaded after it.
-            var jQuery = new ScriptReference(assemblyName + ".Resources.jquery-1.3.2.js", assemblyName);
-            yield return jQuery;
+            yield return new ScriptReference(assemblyName + ".Resources.jquery-1.3.2.js", assemblyName);
 
-            var ilm = new ScriptReference(assemblyName + ".ImageLoadingManager.js", assemblyName);
-            yield return ilm;
+            yield return new ScriptReference(assemblyName + ".ImageLoadingManager.js", assemblyName);
         }
 
         #endregion

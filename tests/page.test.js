@@ -7,6 +7,9 @@ async function get(path) {
     return { status: response.status, type: response.headers.get('content-type'), text: await response.text() };
 }
 
+// The listOfImages that the page's $create hands the client component.
+const listOfImages = text => JSON.parse(text.match(/\$create\(Quasatec\.OrderedImageLoading\.Controls\.ImageLoadingManager, (\{.*\}), null, null\)/)[1]).listOfImages;
+
 test('the example page renders the progress icons and the images ordered by LoadingOrder', async () => {
     const page = await get('/Default.aspx');
     const images = [...page.text.matchAll(/<img id="(\w+)" src="\/WebResource\.axd\?[^"]+"(?: style="([^"]*)")?/g)];
@@ -16,9 +19,8 @@ test('the example page renders the progress icons and the images ordered by Load
         ['GreenImage', undefined],
         ['YellowImage', 'height:16px;width:16px;'],
     ]);
-    const create = page.text.match(/\$create\(Quasatec\.OrderedImageLoading\.Controls\.ImageLoadingManager, (\{.*\}), null, null\)/);
     const size = unit => unit.type === 0 ? '' : unit.value + 'px';
-    assert.deepStrictEqual(JSON.parse(create[1]).listOfImages.map(i => [i.LoadingOrder, i.ClientID, i.ImageUrl, size(i.Width), size(i.Height)]), [
+    assert.deepStrictEqual(listOfImages(page.text).map(i => [i.LoadingOrder, i.ClientID, i.ImageUrl, size(i.Width), size(i.Height)]), [
         [1, 'YellowImage', 'images/yellow.gif', '50px', '50px'],
         [2, 'RedImage', 'images/red.gif', '120px', '80px'],
         [3, 'GreenImage', 'images/green.gif', '', ''],
@@ -27,7 +29,7 @@ test('the example page renders the progress icons and the images ordered by Load
     // Bound in a user control of another folder; the hidden image is left out.
     const bound = await get('/tests/BoundImages.aspx');
     assert.match(bound.text, /<img id="ctl03_Image" src="\/tests\/WebResource/);
-    assert.deepStrictEqual(JSON.parse(bound.text.match(/\$create\(\S+, (\{.*\})/)[1]).listOfImages.map(i => [i.LoadingOrder, i.ClientID, i.ImageUrl]),
+    assert.deepStrictEqual(listOfImages(bound.text).map(i => [i.LoadingOrder, i.ClientID, i.ImageUrl]),
         [[2, 'ctl03_Image', 'Controls/bound.gif']]);
 });
 
